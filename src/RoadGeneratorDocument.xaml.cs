@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Markup;
 using System.Windows.Controls;
-using torneTec.ModelDesk.RoadGenerator.Data;
+using torneTec.ModelDesk.BaseLibraries.FrameSupport;
 using torneTec.Visualization.PropertyGrid;
 using torneTec.ModelDesk.RoadGenerator.GUI.Data;
 using DevExpress.Xpf.Docking;
@@ -39,13 +39,13 @@ namespace torneTec.ModelDesk.RoadGenerator.GUI
 
             // The same file is written by Dispose, so the layout a user leaves behind is the one
             // restored here on the next construction.
-            string filePath = ServiceProviderHelper.EnvironmentAccessor.ApplicationSettingsPath + @"\RoadGeneratorLayout.xml";
+            string filePath = ServiceProviderAdapter.EnvironmentAccessor.ApplicationSettingsPath + @"\RoadGeneratorLayout.xml";
             // This runs before LoadControls fills the panels, so the restored layout sees panels
             // that are still empty.
             manager.LoadWorkspace("Layout", filePath);
             manager.ApplyWorkspace("Layout");
             
-            ServiceProviderHelper.XGrid.BringToFront();
+            ServiceProviderAdapter.XGrid.BringToFront();
             
         }
 
@@ -53,7 +53,7 @@ namespace torneTec.ModelDesk.RoadGenerator.GUI
         /// Constructor for using RoadGeneratorDocument with a road set as root object
         /// </summary>
         /// <param name="road">Road which should be set as root object</param>
-        public RoadGeneratorDocument(Road road)
+        public RoadGeneratorDocument(torneTec.ScenarioManagement.ScenarioAccess.Data.Road.Road road)
             : this()
         {
             // The chained constructor has already restored the layout, so the panels get their
@@ -67,7 +67,7 @@ namespace torneTec.ModelDesk.RoadGenerator.GUI
         /// Constructor for using RoadGeneratorDocument with a road network set as root object
         /// </summary>
         /// <param name="roadNetwork">RoadNetwork which should be set as root object</param>
-        public RoadGeneratorDocument(RoadNetwork roadNetwork)
+        public RoadGeneratorDocument(torneTec.ScenarioManagement.ScenarioAccess.Data.Road.RoadNetwork roadNetwork)
             : this()
         {
             m_viewModel = new RoadGeneratorViewModel(roadNetwork);
@@ -97,7 +97,7 @@ namespace torneTec.ModelDesk.RoadGenerator.GUI
         /// </summary>
         public void Dispose()
         {
-            string filePath = ServiceProviderHelper.EnvironmentAccessor.ApplicationSettingsPath + @"\RoadGeneratorLayout.xml";
+            string filePath = ServiceProviderAdapter.EnvironmentAccessor.ApplicationSettingsPath + @"\RoadGeneratorLayout.xml";
 
             DevExpress.Xpf.Core.IWorkspaceManager manager = WorkspaceManager.GetWorkspaceManager(rg2_view);
             // The current arrangement is captured under "Layout" before saving; otherwise the file
@@ -107,7 +107,7 @@ namespace torneTec.ModelDesk.RoadGenerator.GUI
 
             // Clearing the selection stops the shared XGrid from keeping the road objects of this
             // view after it closes.
-            ServiceProviderHelper.XGrid.SelectedObjects = null;
+            ServiceProviderAdapter.XGrid.SelectedObjects = null;
         }
         
         /// <summary>

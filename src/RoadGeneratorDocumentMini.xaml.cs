@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
-using torneTec.ModelDesk.RoadGenerator.Data;
+using torneTec.ModelDesk.BaseLibraries.FrameSupport;
 using torneTec.Visualization.PropertyGrid;
 using System.Windows.Interop;
 using DevExpress.Xpf.Docking;
@@ -25,14 +25,14 @@ namespace torneTec.ModelDesk.RoadGenerator.GUI
             // This view neither loads nor saves a layout file, so its panels always open as the
             // XAML lays them out.
             InitializeComponent();
-            ServiceProviderHelper.XGrid.BringToFront();
+            ServiceProviderAdapter.XGrid.BringToFront();
         }
 
         /// <summary>
         /// Constructor for using RoadGeneratorDocumentMini with given road
         /// </summary>
         /// <param name="road">The road to display</param>
-        public RoadGeneratorDocumentMini(Road road)
+        public RoadGeneratorDocumentMini(torneTec.ScenarioManagement.ScenarioAccess.Data.Road.Road road)
             : this()
         {
             RoadGeneratorViewModel viewModel = new RoadGeneratorViewModel(road);
@@ -47,7 +47,7 @@ namespace torneTec.ModelDesk.RoadGenerator.GUI
         /// Constructor for using RoadGeneratorDocumentMini with given road network
         /// </summary>
         /// <param name="roadNetwork">The roadNetwork to display</param>
-        public RoadGeneratorDocumentMini(RoadNetwork roadNetwork)
+        public RoadGeneratorDocumentMini(torneTec.ScenarioManagement.ScenarioAccess.Data.Road.RoadNetwork roadNetwork)
             : this()
         {
             RoadGeneratorViewModel viewModel = new RoadGeneratorViewModel(roadNetwork);
@@ -78,14 +78,14 @@ namespace torneTec.ModelDesk.RoadGenerator.GUI
         {
             // Unlike the full document, no layout is saved; only the shared XGrid selection is
             // released.
-            ServiceProviderHelper.XGrid.SelectedObjects = null;
+            ServiceProviderAdapter.XGrid.SelectedObjects = null;
         }
 
         /// <summary>
         /// Loads a different road in the control
         /// </summary>
         /// <param name="road">Road to be loaded</param>
-        public void LoadRoad(Road road)
+        public void LoadRoad(torneTec.ScenarioManagement.ScenarioAccess.Data.Road.Road road)
         {
             // A new view model replaces the old one, and every panel is rebuilt so none still
             // points at the previous road.

@@ -19,6 +19,8 @@ namespace torneTec.ModelDesk.RoadGenerator.GUI
   [Serializable]
   public partial class RoadView : UserControl, IDisposable
   {
+    internal RoadViewManager viewManager;
+
     /// <summary>
     /// These are delegate types used as event signatures, despite the EventArgs suffix in their
     /// names.

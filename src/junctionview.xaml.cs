@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using torneTec.ModelDesk.BaseLibraries.FrameSupport;
 using torneTec.ModelDesk.RoadGenerator.GUI.Junction;
 using torneTec.ModelDesk.RoadGenerator.Messages;
-using torneTec.ModelDesk.RoadGenerator.RoadNetworkData;
 using torneTec.ModelDesk.RoadGenerator.GUI.RoadNetwork;
 using torneTec.ModelDesk.RoadGenerator.GUI.views.junction;
 using torneTec.ModelDesk.RoadGenerator.GUI.Road;
@@ -399,14 +398,14 @@ namespace torneTec.ModelDesk.RoadGenerator.GUI
 
         private void ViewManager_OpenJunctionView(VMJunction junction, List<VMJunctionShape> selectedShapes = null)
         {
-            // Only the junction is forwarded; any selected shapes passed in are dropped.
-            OpenJunctionView?.Invoke(junction);
+            // The junction is forwarded with the shapes to select in its view.
+            OpenJunctionView?.Invoke(junction, selectedShapes);
         }
 
         private void ViewManager_OpenRoadView(VMRoad road, List<VMRoadShape> selectedShapes = null)
         {
-            // Only the road is forwarded; selectedShapes is not passed on.
-            OpenRoadView?.Invoke(road);
+            // The road is forwarded with the shapes to select in its view.
+            OpenRoadView?.Invoke(road, selectedShapes);
         }
     }
 }
