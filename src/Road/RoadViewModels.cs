@@ -31,11 +31,6 @@ namespace torneTec.ModelDesk.RoadGenerator.GUI.Road
 
         public override string Name { get => data.Name; set => data.Name = value; }
 
-        /// <summary>
-        /// The sum of the segment lengths.
-        /// </summary>
-        public double Length => Segments.Sum(segment => segment.Length);
-
         [Browsable(false)]
         public ObservableCollection<VMSegment> Segments { get; }
         [Browsable(false)]
