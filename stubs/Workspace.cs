@@ -72,9 +72,10 @@ namespace DevExpress.Xpf.Core
             {
                 groups[index++].SelectedIndex = (int)group.Attribute("Selected");
             }
+            List<LayoutPanel> panels = manager.Items().OfType<LayoutPanel>().ToList();
             foreach (XElement panel in workspace.Elements("Panel"))
             {
-                manager.Items().OfType<LayoutPanel>().FirstOrDefault(item => item.Name == (string)panel.Attribute("Name"))?.SetHidden((bool)panel.Attribute("Hidden"));
+                panels.FirstOrDefault(item => item.Name == (string)panel.Attribute("Name"))?.SetHidden((bool)panel.Attribute("Hidden"));
             }
         }
     }
