@@ -499,6 +499,13 @@ namespace torneTec.ModelDesk.RoadGenerator.GUI
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
+            // Loaded fires again when the control is docked or its tab is switched; the panels of
+            // the earlier load are disposed so that they drop their view-manager subscriptions.
+            foreach (LayoutPanel panel in new[] { pnl_roadNetworkList, pnl_routes, pnl_markers, pnl_objects, pnl_signals, pnl_2dPreview })
+            {
+                (panel.Content as IDisposable)?.Dispose();
+            }
+
             // viewManager is null if the view was built without the public constructor; the list
             // constructors then receive null.
             LoadControls(viewManager);
